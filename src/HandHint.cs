@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HandHint : MonoBehaviour
+{
+    public void HideClickHint()
+    {
+        gameObject.SetActive(false);
+    }
+}

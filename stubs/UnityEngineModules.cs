@@ -1,0 +1,39 @@
+// Stand-in for the Unity engine's UI, event and scene modules (see UnityEngine.cs).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.UI
+{
+    public class Image : Behaviour { public Sprite sprite; }
+    public class Text : Behaviour { }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem
+    {
+        public static EventSystem current = new();
+        public GameObject currentSelectedGameObject;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    /// <summary>
+    /// LoadScene removes the loaded scene's objects and builds the named one with the builder the
+    /// host registered under that name.
+    /// </summary>
+    public static class SceneManager
+    {
+        public static Dictionary<string, Action> builders = new();
+        public static string activeScene;
+
+        public static void LoadScene(string sceneName)
+        {
+            GameObject.all.ToList().ForEach(g => g.Remove());
+            activeScene = sceneName;
+            builders[sceneName]();
+        }
+    }
+}

@@ -1,9 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 
-/// <summary>
-/// Shows and hides its object by scale, so it stays active and GameObject.Find still reaches it.
-/// </summary>
+// Shows and hides its object by scale, so GameObject.Find still reaches it.
 public class BtnInOutManager : MonoBehaviour
 {
     public void BtnInn()

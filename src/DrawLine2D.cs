@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// While drawLine is on, holding the mouse button draws a stroke through the pointer's points,
-/// widthMultiplier wide; each press starts a new stroke.
-/// </summary>
+// While drawLine is on, each press of the mouse button draws a stroke through the pointer's points.
 public class DrawLine2D : MonoBehaviour
 {
     public bool drawLine;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// What an activity pays: EarnCoins adds its coins to the scene's CoinManager.
-/// </summary>
+// What an activity pays into the scene's CoinManager.
 public class ProductBeldato : MonoBehaviour
 {
     public CoinManager coinManager;

@@ -3,8 +3,7 @@ using UnityEngine;
 public class SoundManagerPotatoMesher : MonoBehaviour
 {
     public static SoundManagerPotatoMesher instance;
-    public AudioClip click;
-    public AudioClip cheering;
+    public AudioClip click, cheering;
 
     void Awake()
     {

@@ -1,5 +1,4 @@
-// Stand-in for DOTween (DG.Tweening), a tweening asset: each tween moves its value linearly on the
-// engine stand-in's frames and reaches its end value when its duration has passed.
+// Stand-in for DOTween (DG.Tweening), a tweening asset: tweens move values linearly on Frames.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,12 +6,20 @@ using UnityEngine;
 
 namespace DG.Tweening;
 
-public class Tween
+public class Tween(object target, float duration, Action<float> apply)
 {
-    internal object target;
-    internal float duration, elapsed;
-    internal Action<float> apply;
+    internal object target = target;
     internal bool paused;
+    float elapsed;
+
+    // Plays a frame; true once done.
+    internal bool Step()
+    {
+        elapsed += 1 / 60f;
+        bool done = elapsed >= duration - 1e-4f;
+        apply(done ? 1 : elapsed / duration);
+        return done;
+    }
 }
 
 public static class DOTween
@@ -21,23 +28,12 @@ public static class DOTween
 
     internal static Tween To(object target, float duration, Action<float> apply)
     {
-        var tween = new Tween { target = target, duration = duration, apply = apply };
-        tweens.Add(tween);
-        return tween;
+        tweens.Add(new Tween(target, duration, apply));
+        return tweens[^1];
     }
 
     public static void Pause(object target) => tweens.ForEach(t => t.paused |= t.target == target);
-
-    internal static void Step()
-    {
-        foreach (var t in tweens.Where(t => !t.paused).ToList())
-        {
-            t.elapsed += 1 / 60f;
-            float k = t.elapsed >= t.duration - 1e-4f ? 1 : t.elapsed / t.duration;
-            t.apply(k);
-            if (k == 1) tweens.Remove(t);
-        }
-    }
+    internal static void Step() => tweens.RemoveAll(t => !t.paused && t.Step());
 }
 
 public static class ShortcutExtensions
@@ -59,45 +55,29 @@ public static class ShortcutExtensions
     public static void DOAnchorPosY(this RectTransform t, float y, float duration)
     {
         var start = t.anchoredPosition;
-        DOTween.To(t, duration, k => t.anchoredPosition = start with { y = Mathf.Lerp(start.y, y, k) });
+        DOTween.To(t, duration, k => t.anchoredPosition = start with { y = k < 1 ? start.y + (y - start.y) * k : y });
     }
 }
 
-/// <summary>
-/// A tween along waypoints, from where the object stands: DOPlayForward starts or resumes it,
-/// DOPause stops it where it is, DOKill ends it for good.
-/// </summary>
+// Moves its object along the waypoints. A killed tween is out of the list, so it plays no more.
 public class DOTweenPath : MonoBehaviour
 {
     public Vector3[] wayPoints;
     public float duration = 1;
     Tween tween;
-    bool killed;
 
     public void DOPlayForward()
     {
-        if (killed) return;
-        if (tween == null)
+        var points = wayPoints.Prepend(transform.localPosition).ToArray();
+        tween ??= DOTween.To(this, duration, k =>
         {
-            var points = wayPoints.Prepend(transform.localPosition).ToArray();
-            tween = DOTween.To(this, duration, k =>
-            {
-                float s = k * (points.Length - 1);
-                int i = Math.Min((int)s, points.Length - 2);
-                transform.localPosition = Vector3.Lerp(points[i], points[i + 1], s - i);
-            });
-        }
+            float s = k * (points.Length - 1);
+            int i = Math.Min((int)s, points.Length - 2);
+            transform.localPosition = Vector3.Lerp(points[i], points[i + 1], s - i);
+        });
         tween.paused = false;
     }
 
-    public void DOPause()
-    {
-        if (tween != null) tween.paused = true;
-    }
-
-    public void DOKill()
-    {
-        killed = true;
-        DOTween.tweens.Remove(tween);
-    }
+    public void DOPause() => tween?.paused = true;
+    public void DOKill() => DOTween.tweens.Remove(tween ??= new Tween(this, 0, null));
 }

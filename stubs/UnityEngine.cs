@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine, the host program of the game's scripts (not rebuilt): only the
-// members the scripts call, plus Frames, with which the host plays frames. It draws nothing, plays
-// no sound and simulates no physics.
+// Stand-in for the Unity engine (the host, not rebuilt): the members the scripts call, and Frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,25 +10,17 @@ namespace UnityEngine;
 public class Object
 {
     public string name;
-    internal bool destroyed;
     internal static List<(Object obj, float due)> doomed = new();
 
-    public static void Destroy(Object obj, float t = 0)
-    {
-        if (obj != null) doomed.Add((obj, Time.time + t));
-    }
+    public static void Destroy(Object obj, float t = 0) => doomed.Add((obj, Time.time + t));
 
-    internal virtual void Remove() => destroyed = true;
+    internal virtual void Remove() { }
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
         var copy = new GameObject(original.name + "(Clone)");
-        foreach (var c in original.components.Skip(1))
-        {
-            var k = (Component)c.MemberwiseClone();
-            k.gameObject = copy;
-            copy.components.Add(k);
-        }
+        copy.components.AddRange(original.components.Skip(1).Select(c => (Component)c.MemberwiseClone()));
+        copy.components.ForEach(c => c.gameObject = copy);
         copy.transform.localPosition = position;
         return copy;
     }
@@ -41,18 +31,18 @@ public class GameObject : Object
     internal static List<GameObject> all = new();
     internal List<Component> components = new();
     public Transform transform;
-    public bool activeSelf { get; private set; } = true;
+    public bool activeSelf = true;
 
     public GameObject(string name, params Type[] types)
     {
         this.name = name;
         all.Add(this);
-        AddComponent(typeof(Transform));
-        foreach (var type in types) AddComponent(type);
+        // Every transform here is a RectTransform, as in a UI scene.
+        foreach (var type in types.Prepend(typeof(RectTransform))) AddComponent(type);
     }
 
     public GameObject gameObject => this;
-    public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+    public bool activeInHierarchy => activeSelf && all.Contains(this) && (transform.parent?.gameObject.activeInHierarchy ?? true);
     public void SetActive(bool value) => activeSelf = value;
     public static GameObject Find(string name) => all.Find(g => g.name == name && g.activeInHierarchy);
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
@@ -63,21 +53,13 @@ public class GameObject : Object
         var c = (Component)Activator.CreateInstance(type);
         c.name = name;
         c.gameObject = this;
-        if (c is Transform t)
-        {
-            components.Remove(transform);
-            transform = t;
-        }
+        transform ??= (Transform)c;
         components.Add(c);
         Frames.Call(c, "Awake");
         return c;
     }
 
-    internal override void Remove()
-    {
-        base.Remove();
-        all.Remove(this);
-    }
+    internal override void Remove() => all.Remove(this);
 }
 
 public class Component : Object
@@ -86,11 +68,7 @@ public class Component : Object
     public Transform transform => gameObject.transform;
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-    internal override void Remove()
-    {
-        base.Remove();
-        gameObject.components.Remove(this);
-    }
+    internal override void Remove() => gameObject.components.Remove(this);
 }
 
 public class Behaviour : Component { public bool enabled = true; }
@@ -116,7 +94,7 @@ public class Transform : Component
         p?.children.Add(this);
     }
 
-    public Transform Find(string path) => path.Split('/').Aggregate(this, (t, n) => t?.children.Find(c => c.gameObject.name == n));
+    public Transform Find(string path) => path.Split('/').Aggregate(this, (t, n) => t?.children.Find(c => c.name == n));
 }
 
 public class RectTransform : Transform { public Vector2 anchoredPosition; }
@@ -124,26 +102,16 @@ public class RectTransform : Transform { public Vector2 anchoredPosition; }
 public record struct Vector3(float x, float y, float z)
 {
     public static Vector3 zero => default;
-    public static Vector3 one => new Vector3(1, 1, 1);
-    public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    public static Vector3 operator *(Vector3 a, float k) => new Vector3(a.x * k, a.y * k, a.z * k);
-    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
+    public static Vector3 one => new(1, 1, 1);
+    public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+    public static Vector3 operator *(Vector3 a, float k) => new(a.x * k, a.y * k, a.z * k);
+    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => t < 1 ? a + (b + a * -1) * t : b;
 }
 
 public record struct Vector2(float x, float y);
+public struct Quaternion { public static Quaternion identity; }
 
-public struct Quaternion { public static Quaternion identity => default; }
-
-public static class Mathf
-{
-    public static float Lerp(float a, float b, float t) => t >= 1 ? b : a + (b - a) * t;
-}
-
-public class WaitForSeconds
-{
-    internal float seconds;
-    public WaitForSeconds(float seconds) => this.seconds = seconds;
-}
+public class WaitForSeconds(float seconds) { internal float seconds = seconds; }
 
 public class SerializeField : Attribute { }
 
@@ -157,18 +125,10 @@ public static class PlayerPrefs
 public static class Application
 {
     public static string openedURL;
-
-    public static void OpenURL(string url)
-    {
-        openedURL = url;
-        Debug.Log("OpenURL " + url);
-    }
+    public static void OpenURL(string url) => Debug.Log("OpenURL " + (openedURL = url));
 }
 
-public static class Debug
-{
-    public static void Log(object message) => Console.WriteLine(message);
-}
+public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
 
 public static class Time { public static float time; }
 
@@ -188,6 +148,7 @@ public class Camera : Behaviour
 }
 
 public class AudioClip : Object { }
+
 public class AudioSource : Behaviour
 {
     public AudioClip clip;
@@ -218,16 +179,14 @@ public class Animator : Behaviour
 
 public class LineRenderer : Behaviour
 {
-    Vector3[] points = new Vector3[0];
+    Vector3[] points = [];
     public float widthMultiplier;
     public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
     public void SetPosition(int index, Vector3 position) => points[index] = position;
     public Vector3 GetPosition(int index) => points[index];
 }
 
-/// <summary>
-/// The engine's frame loop, for the host: Run plays frames of 1/60 s, at least one.
-/// </summary>
+// The frame loop, for the host: Run plays frames of 1/60 s, at least one.
 public static class Frames
 {
     static int count;
@@ -254,7 +213,7 @@ public static class Frames
             foreach (var d in Object.doomed.Where(d => Due(d.due)).ToList())
             {
                 Object.doomed.Remove(d);
-                d.obj.Remove();
+                d.obj?.Remove();
             }
         }
     }
@@ -263,7 +222,7 @@ public static class Frames
 
     internal static void Resume(MonoBehaviour owner, IEnumerator routine)
     {
-        if (!owner.destroyed && owner.gameObject.activeInHierarchy && routine.MoveNext())
+        if (owner.gameObject.activeInHierarchy && routine.MoveNext())
             routines.Add((owner, routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 1 / 60f)));
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UI, event and scene modules (see UnityEngine.cs).
+// Stand-in for the Unity engine's UI, event and scene modules.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,10 +20,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.SceneManagement
 {
-    /// <summary>
-    /// LoadScene removes the loaded scene's objects and builds the named one with the builder the
-    /// host registered under that name.
-    /// </summary>
+    // Builds scenes with the builders the host registered.
     public static class SceneManager
     {
         public static Dictionary<string, Action> builders = new();

@@ -90,7 +90,7 @@ public class PSM_Mob_PotatoMesher : MonoBehaviour
     public void OnClickLoadScene(GameObject obj)
     {
         obj.GetComponent<BtnInOutManager>().BtnOut();
-        SceneManager.LoadScene(string.Empty);
+        SceneManager.LoadScene("FullScreenScrollSnap");
     }
 
     /// <summary>

@@ -11,6 +11,11 @@ public class SatisfyingMainMenu : MonoBehaviour
         PlayerPrefs.SetInt("GDPR", 1);            
     }
 
+    public void OnClickPlay()
+    {
+        StartCoroutine(Stress());
+    }
+
     /// <summary>
     /// Shows the star burst with its sound, then waits 0.5 s before loading the selector so the
     /// effect can play.

@@ -68,13 +68,16 @@ public class DOTweenPath : MonoBehaviour
 
     public void DOPlayForward()
     {
-        var points = wayPoints.Prepend(transform.localPosition).ToArray();
-        tween ??= DOTween.To(this, duration, k =>
+        if (tween == null)
         {
-            float s = k * (points.Length - 1);
-            int i = Math.Min((int)s, points.Length - 2);
-            transform.localPosition = Vector3.Lerp(points[i], points[i + 1], s - i);
-        });
+            var points = wayPoints.Prepend(transform.localPosition).ToArray();
+            tween = DOTween.To(this, duration, k =>
+            {
+                float s = k * (points.Length - 1);
+                int i = Math.Min((int)s, points.Length - 2);
+                transform.localPosition = Vector3.Lerp(points[i], points[i + 1], s - i);
+            });
+        }
         tween.paused = false;
     }
 

@@ -6,5 +6,4 @@ public class Advertisements
     public void SetUserConsent(bool accept) => userConsent = accept;
 }
 
-// Only named in a using.
 namespace UnityEngine.Advertisements { class Unused { } }

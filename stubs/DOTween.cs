@@ -12,7 +12,6 @@ public class Tween(object target, float duration, Action<float> apply)
     internal bool paused;
     float elapsed;
 
-    // Plays a frame; true once done.
     internal bool Step()
     {
         elapsed += 1 / 60f;

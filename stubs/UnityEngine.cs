@@ -141,7 +141,7 @@ public static class Input
 
 public class Camera : Behaviour
 {
-    public static Camera main => GameObject.all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+    public static Camera main => GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).FirstOrDefault();
 
     // 100 screen pixels to a world unit, the screen's corner at the camera.
     public Vector3 ScreenToWorldPoint(Vector3 p) => transform.localPosition + p * 0.01f;

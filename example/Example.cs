@@ -14,7 +14,7 @@ public static class Example
     public static void AddScenes()
     {
         var scenes = SceneManager.builders;
-        scenes["Policy"] = () => Make("LetPlay", typeof(AudioSource), typeof(Policy));
+        scenes["Policy"] = () => Serialize(Make("LetPlay", typeof(AudioSource)).AddComponent<Policy>(), "MainMenuSceneNumber", 1);
         scenes["MainMenu"] = () => Make("BrustconeStars (1)", typeof(ParticleSystem), typeof(AudioSource), typeof(SatisfyingMainMenu));
         scenes["FullScreenScrollSnap"] = () => { };
         scenes["PotatoMesher"] = () =>
@@ -101,7 +101,7 @@ public static class Example
     static Sprite[] Sprites(string name) => Enumerable.Range(0, 3).Select(i => new Sprite { name = name + i }).ToArray();
 
     // Fills a [SerializeField] field, as the scene file does.
-    static void Serialize(object target, string field, object value) =>
+    public static void Serialize(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();

@@ -45,7 +45,7 @@ public class Policy : MonoBehaviour
         }
         else
         {
-            SceneManager.LoadScene("MainMenu");
+            SceneManager.LoadScene(MainMenuSceneNumber);
         }
     }
 }

@@ -32,5 +32,7 @@ namespace UnityEngine.SceneManagement
             activeScene = sceneName;
             builders[sceneName]();
         }
+
+        public static void LoadScene(int buildIndex) => LoadScene(builders.Keys.ElementAt(buildIndex));
     }
 }

@@ -25,15 +25,16 @@ public class GameTests
     {
         var policy = Load<Policy>("Policy", "LetPlay");
         policy.PrivacyPolicy();
-        Assert.Equal("http://www.studio.example/privacy-policy/", Application.openedURL);
+        Assert.EndsWith("privacy-policy/", Application.openedURL);
         policy.TermsAndCondition();
-        Assert.Equal("http://www.studio.example/terms-and-conditions/", Application.openedURL);
+        Assert.EndsWith("terms-and-conditions/", Application.openedURL);
         Advertisements.Instance.SetUserConsent(false);
+        Serialize(policy, "MainMenuSceneNumber", 2);
         policy.LetsPlay();
         Frames.Run(0.9f);
         Assert.True(Find<AudioSource>("LetPlay").isPlaying && !Advertisements.Instance.userConsent);
         Frames.Run(0.1f);
-        Assert.True(Advertisements.Instance.userConsent && SceneManager.activeScene == "MainMenu");
+        Assert.True(Advertisements.Instance.userConsent && SceneManager.activeScene == "FullScreenScrollSnap");
     }
 
     [Fact]

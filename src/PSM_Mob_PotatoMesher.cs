@@ -42,7 +42,7 @@ public class PSM_Mob_PotatoMesher : MonoBehaviour
         SoundManagerPotatoMesher.instance.PlayCheeringSound();
         rays.SetActive(true);
 
-        smasherActivityParent.transform.Find("PoopParent").transform.DOLocalMoveY(-1.76f, 0.1f);
+        smasherActivityParent.transform.Find("PoopParent").DOLocalMoveY(-1.76f, 0.1f);
         smasherActivityParent.GetComponent<BoxCollider>().enabled = false;
         smasherActivityParent.GetComponent<PotatoMesherManager>().isBeginProcess = false;
         GameObject.Find("EndingPanel").GetComponent<BtnInOutManager>().BtnInn();
@@ -137,7 +137,7 @@ public class PSM_Mob_PotatoMesher : MonoBehaviour
 
         poopParent.GetComponent<SpriteRenderer>().sprite = toppingGO.GetComponent<SpriteRenderer>().sprite;
 
-        Destroy(toppingGO.gameObject);
+        Destroy(toppingGO);
 
         GameObject.Find("BtnNext").GetComponent<BtnInOutManager>().BtnInn();
     }

@@ -41,7 +41,6 @@ public class GameObject : Object
         foreach (var type in types.Prepend(typeof(RectTransform))) AddComponent(type);
     }
 
-    public GameObject gameObject => this;
     public bool activeInHierarchy => activeSelf && all.Contains(this) && (transform.parent?.gameObject.activeInHierarchy ?? true);
     public void SetActive(bool value) => activeSelf = value;
     public static GameObject Find(string name) => all.Find(g => g.name == name && g.activeInHierarchy);

@@ -25,9 +25,9 @@ public class GameTests
     {
         var policy = Load<Policy>("Policy", "LetPlay");
         policy.PrivacyPolicy();
-        Assert.EndsWith("privacy-policy/", Application.openedURL);
+        Assert.Equal("http://www.studio.example/privacy-policy/", Application.openedURL);
         policy.TermsAndCondition();
-        Assert.EndsWith("terms-and-conditions/", Application.openedURL);
+        Assert.Equal("http://www.studio.example/terms-and-conditions/", Application.openedURL);
         Advertisements.Instance.SetUserConsent(false);
         Serialize(policy, "MainMenuSceneNumber", 2);
         policy.LetsPlay();
